@@ -99,6 +99,39 @@ namespace DockingDataCenter.Controllers
         private static string? EscapeSql(string? value) => value?.Replace("'", "''");
     }
 
+    public record DataCenterReady
+    {
+        /// <summary>
+        /// 编号
+        /// </summary>
+        public string? Id { get; set; }
+
+        /// <summary>
+        /// 名称
+        /// </summary>
+        public string? Name { get; set; }
+
+        /// <summary>
+        /// 排序
+        /// </summary>
+        public int Rank { get; set; }
+
+        /// <summary>
+        /// 级别
+        /// </summary>
+        public string? Level { get; set; }
+
+        /// <summary>
+        /// 备注
+        /// </summary>
+        public string? Remark { get; set; }
+
+        /// <summary>
+        /// 是否当前使用
+        /// </summary>
+        public string? IsCurrent { get; set; }
+    }
+
     public record TreeNode
     {
         /// <summary>
