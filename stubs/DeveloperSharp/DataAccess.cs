@@ -77,12 +77,17 @@ namespace DeveloperSharp.Framework.QueryEngine
 
             using var connection = Open();
             using var reader = Command(connection, sql).ExecuteReader();
+
+            // 每列对应的属性只查一次
+            var columns = Enumerable.Range(0, reader.FieldCount)
+                .Select(i => properties.FirstOrDefault(p => string.Equals(p.Name, reader.GetName(i), StringComparison.OrdinalIgnoreCase)))
+                .ToArray();
             while (reader.Read())
             {
                 var row = new T();
-                for (var i = 0; i < reader.FieldCount; i++)
+                for (var i = 0; i < columns.Length; i++)
                 {
-                    var property = properties.FirstOrDefault(p => string.Equals(p.Name, reader.GetName(i), StringComparison.OrdinalIgnoreCase));
+                    var property = columns[i];
                     if (property == null || reader.IsDBNull(i))
                     {
                         continue;
