@@ -70,7 +70,11 @@ namespace DockingDataCenter.Tests
             });
             Execute($"UPDATE T_DataCenter_Interface SET URL = 'http://127.0.0.1:{((IPEndPoint)listener.LocalEndpoint).Port}/' WHERE Id = 1");
 
-            Assert.Equal("pong", (await Data(_client.PostAsync("/InterfaceServer/RequestURL", Form(("id", "1"))))).GetString());
+            var refused = JsonDocument.Parse(await (await _client.PostAsync("/InterfaceServer/RequestURL", Form(("id", "1")))).Content.ReadAsStringAsync()).RootElement;
+            Assert.Equal("60003|False", refused.GetProperty("state").GetString() + "|" + refused.GetProperty("success").GetBoolean());
+
+            var trusted = _factory.WithWebHostBuilder(b => b.UseSetting("InterfaceServer:TrustedHosts:0", "127.0.0.1")).CreateClient();
+            Assert.Equal("pong", (await Data(trusted.PostAsync("/InterfaceServer/RequestURL", Form(("id", "1"))))).GetString());
             await serve;
             Assert.Equal(JsonValueKind.Null, (await Data(_client.PostAsync("/InterfaceServer/RequestURL", Form(("id", "2"))))).ValueKind);
         }
