@@ -36,18 +36,14 @@ namespace DockingDataCenter.Common.UnifyResponseMessage
         /// <returns></returns>
         public static ResponseMessage<TEntity> CreateResponseStatus(string state, TEntity data)
         {
-            // The constructor calls below are bound at run time against the payload's actual type,
-            // not TEntity, so a payload that no constructor accepts fails with a
-            // RuntimeBinderException instead of a compile error.
-            dynamic dataobj = data;
             ResponseMessage<TEntity> responseMessage = null;
 
-            // The cast to object lets an unconstrained TEntity be compared with null; for a
+            // An unconstrained TEntity can be compared with null directly; for a
             // value-type TEntity this test is never true. A null payload with any other code still
             // goes through the switch.
-            if ((object)data == null && state == "1") // 前端传过来的不是空字符串，而是为null
+            if (data == null && state == "1") // 前端传过来的不是空字符串，而是为null
             {
-                // A null payload skips run-time binding and gets default(TEntity) directly.
+                // A null payload gets default(TEntity) directly.
                 responseMessage = new Status1<TEntity>(default(TEntity));
                 return responseMessage;
             }
@@ -58,73 +54,73 @@ namespace DockingDataCenter.Common.UnifyResponseMessage
             {
                 // Reached only with a non-null payload, since the null case has already returned.
                 case "1":
-                    responseMessage = new Status1<TEntity>(dataobj);
+                    responseMessage = new Status1<TEntity>(data);
                     break;
                 case "10001":
-                    responseMessage = new Status10001<TEntity>(dataobj);
+                    responseMessage = new Status10001<TEntity>(data);
                     break;
                 case "10002":
-                    responseMessage = new Status10002<TEntity>(dataobj);
+                    responseMessage = new Status10002<TEntity>(data);
                     break;
                 case "10003":
-                    responseMessage = new Status10003<TEntity>(dataobj);
+                    responseMessage = new Status10003<TEntity>(data);
                     break;
                 case "10004":
-                    responseMessage = new Status10004<TEntity>(dataobj);
+                    responseMessage = new Status10004<TEntity>(data);
                     break;
                 case "20001":
-                    responseMessage = new Status20001<TEntity>(dataobj);
+                    responseMessage = new Status20001<TEntity>(data);
                     break;
                 case "20002":
-                    responseMessage = new Status20002<TEntity>(dataobj);
+                    responseMessage = new Status20002<TEntity>(data);
                     break;
                 case "20003":
-                    responseMessage = new Status20003<TEntity>(dataobj);
+                    responseMessage = new Status20003<TEntity>(data);
                     break;
                 case "20004":
-                    responseMessage = new Status20004<TEntity>(dataobj);
+                    responseMessage = new Status20004<TEntity>(data);
                     break;
                 case "40001":
-                    responseMessage = new Status40001<TEntity>(dataobj);
+                    responseMessage = new Status40001<TEntity>(data);
                     break;
                 case "50001":
-                    responseMessage = new Status50001<TEntity>(dataobj);
+                    responseMessage = new Status50001<TEntity>(data);
                     break;
                 case "50002":
-                    responseMessage = new Status50002<TEntity>(dataobj);
+                    responseMessage = new Status50002<TEntity>(data);
                     break;
                 case "50003":
-                    responseMessage = new Status50003<TEntity>(dataobj);
+                    responseMessage = new Status50003<TEntity>(data);
                     break;
                 case "50004":
-                    responseMessage = new Status50004<TEntity>(dataobj);
+                    responseMessage = new Status50004<TEntity>(data);
                     break;
                 case "60001":
-                    responseMessage = new Status60001<TEntity>(dataobj);
+                    responseMessage = new Status60001<TEntity>(data);
                     break;
                 case "60002":
-                    responseMessage = new Status60002<TEntity>(dataobj);
+                    responseMessage = new Status60002<TEntity>(data);
                     break;
                 case "60003":
-                    responseMessage = new Status60003<TEntity>(dataobj);
+                    responseMessage = new Status60003<TEntity>(data);
                     break;
                 case "60004":
-                    responseMessage = new Status60004<TEntity>(dataobj);
+                    responseMessage = new Status60004<TEntity>(data);
                     break;
                 case "60005":
-                    responseMessage = new Status60005<TEntity>(dataobj);
+                    responseMessage = new Status60005<TEntity>(data);
                     break;
                 case "60006":
-                    responseMessage = new Status60006<TEntity>(dataobj);
+                    responseMessage = new Status60006<TEntity>(data);
                     break;
                 case "70001":
-                    responseMessage = new Status70001<TEntity>(dataobj);
+                    responseMessage = new Status70001<TEntity>(data);
                     break;
                 case "70002":
-                    responseMessage = new Status70002<TEntity>(dataobj);
+                    responseMessage = new Status70002<TEntity>(data);
                     break;
                 case "70003":
-                    responseMessage = new Status70003<TEntity>(dataobj);
+                    responseMessage = new Status70003<TEntity>(data);
                     break;
                 // An unknown code leaves responseMessage null, and that null is returned, so
                 // callers must check for it.
